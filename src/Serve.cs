@@ -28,7 +28,11 @@ public class Serve : MonoBehaviour
     void Start()
     {
         orderUI.SetActive(false);
-        addFruitSalad();
+        if (LevelsUnlocked.currentLevel == 2) {
+            addCookie();
+        } else {
+            addFruitSalad();
+        }
     }
 
     // Update is called once per frame
@@ -57,7 +61,11 @@ public class Serve : MonoBehaviour
         // first.
         if (timer > timeBetweenOrders && servedOrders < roundOrders)
         {
-            addFruitSalad();
+            if (LevelsUnlocked.currentLevel == 2) {
+                addCookie();
+            } else {
+                addFruitSalad();
+            }
             servedOrders++;
             timer = 0;
 
