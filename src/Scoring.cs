@@ -48,6 +48,10 @@ public class Scoring : MonoBehaviour
         {
             orderText.text = orders[0].ToString();
         }
+        else
+        {
+            orderText.text = "";
+        }
     }
 
     private void OnTriggerEnter(Collider other)
@@ -60,13 +64,21 @@ public class Scoring : MonoBehaviour
             {
                 for (int j = 0; j < other.transform.childCount; j ++)
                 {
-
+                    // A dish serves the first order when its name less the state suffix matches,
+                    // and leaves the plate so that it serves no other.
+                    Transform dish = other.transform.GetChild(j);
+                    if (orders.Count != 0 && dish.name.Substring(0, dish.name.Length - 1) == orders[0].ToString())
+                    {
+                        orders.RemoveAt(0);
+                        Scoreboard.points ++;
+                        dish.SetParent(null);
+                        Destroy(dish.gameObject);
+                        break;
+                    }
                 }
             }
 
-            
-
-            Destroy(other);
+            Destroy(other.gameObject);
         }
     }
     void addOrder()
