@@ -111,18 +111,22 @@ public class FryingScript : MonoBehaviour {
                 fryingBasket.transform.localPosition -= new Vector3(0, 0.15f, 0);
             }
             if (Input.GetKeyDown(KeyCode.E)) {
-                // Taking food needs the basket raised and empty hands; the item is unparented and
-                // handed over through movingOven, which Interaction picks up on its next Update.
-                if (fryingBasket.transform.localPosition.y > 4.3f && Scoreboard.playerObject == null) {
+                // Taking food needs the basket raised, something in it and empty hands; the item is
+                // unparented and handed over through movingOven, which Interaction picks up on its
+                // next Update.
+                if (fryingBasket.transform.localPosition.y > 4.3f && Scoreboard.playerObject == null && ovenProduct != null) {
                     camObject.transform.position = camMain.transform.position;
                     camObject.transform.rotation = camMain.transform.rotation;
                     player.SetActive(true);
                     canLeave = false;
                     Debug.Log("Time cooked: " + timer);
-                    // ovenProduct is null here if nothing was fried, which makes this line throw.
                     ovenProduct.transform.parent = null;
                     Scoreboard.playerObject = ovenProduct;
                     Scoreboard.movingOven = true;
+                    // Taken out before three seconds, the cooked copy waiting below is not needed.
+                    if (!once) {
+                        Object.Destroy(ovenOutput);
+                    }
                     ovenProduct = null;
                     ovenOutput = null;
                     isCooking = false;

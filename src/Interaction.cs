@@ -89,7 +89,7 @@ public class Interaction : MonoBehaviour
                     fruitSalad[i].resetBowl();
                     Debug.Log("Items are" + fruitSalad[i].getSomething());
                     Scoreboard.resetBowl = null;
-                    FruitSaladCheck.setFruits("Fruit Salad: \n" + fruitSalad[i].getSomething());
+                    FruitSaladCheck.setFruits((fruitSalad[i].getType() == "CookieBowl" ? "Cookie: \n" : "Fruit Salad: \n") + fruitSalad[i].getSomething());
                     break;
                 }
             }
@@ -154,7 +154,7 @@ public class Interaction : MonoBehaviour
                     // Bowls are emptied instead of destroyed so the two scene bowls stay usable;
                     // any other item is destroyed.
                     if (mapTrigger.name == garbage.name) {
-                        if (currentObject.name == "MixingBowl1" || currentObject.name == "MixingBowl.1") {
+                        if (currentObject == fruitSaladObjects[0] || currentObject == fruitSaladObjects[1]) {
                             Scoreboard.resetBowl = currentObject;
                             Debug.Log("Bowl should reset");
                         } else {

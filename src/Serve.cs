@@ -108,6 +108,8 @@ public class Serve : MonoBehaviour
                         tempOrder = orders[i, 1];
                         removeOrder(tempOrder);
                         other.gameObject.tag = "Untagged";
+                        // The next order has moved into this slot; check it again.
+                        i--;
                     }
                 }
                 // The served bowl is emptied and stays in play.

@@ -41,6 +41,7 @@ public class Stove : MonoBehaviour
         // Only the side currently facing down gains time, so both sides must be cooked separately.
         if(isCooking)
         {
+            timer += Time.deltaTime;
             if(isFlipped)
             {
                 cooked[1] += Time.deltaTime;
@@ -140,7 +141,7 @@ public class Stove : MonoBehaviour
         if(canLeave)
         {
             //If "e" is pressed
-            if(Input.GetKeyDown(KeyCode.E) && Scoreboard.playerObject == null)
+            if(Input.GetKeyDown(KeyCode.E) && Scoreboard.playerObject == null && ovenProduct != null)
             {
                 // Each side must be within the 2-second window above cookTime; with cookTime 3
                 // that is strictly between 3 and 5 seconds per side. Otherwise the raw or
@@ -152,6 +153,11 @@ public class Stove : MonoBehaviour
                     // Brings the cooked output back up the 20 units it was placed below the stove.
                     ovenProduct.transform.position += new Vector3(0, 20, 0);
                     once = true;
+                }
+                else
+                {
+                    // The raw or burnt item is handed over, so the cooked copy below is not needed.
+                    Destroy(ovenOutput);
                 }
                 // Put player back to normal
                 camObject.transform.position = camMain.transform.position;
@@ -184,7 +190,7 @@ public class Stove : MonoBehaviour
             }
 
             //If "f" is pressed
-            if(Input.GetKeyDown(KeyCode.F))
+            if(Input.GetKeyDown(KeyCode.F) && ovenProduct != null)
             {
                 isFlipped = !isFlipped;
                 // Turns the food 180 degrees on Z to show the other side facing down.

@@ -76,6 +76,14 @@ public class KitchenTests
         Play.Tap(KeyCode.Space);
         Assert.Null(Play.Held);
         Assert.Null(Play.Find("StrawberryF"));
+
+        // A cookie bowl is emptied too, before it is baked.
+        Play.Load(Play.Kitchen, 2);
+        Play.Stand("Table1");
+        Play.Tap(KeyCode.Space);
+        Play.Stand("Garbage");
+        Play.Tap(KeyCode.Space);
+        Assert.Equal("MixingBowl", Play.Held);
     }
 
     [Theory]
@@ -170,6 +178,25 @@ public class KitchenTests
         Play.Stand("Fryer");
         Play.Tap(KeyCode.Space);
         Assert.Equal("Potato0", Play.Held);
+    }
+
+    // With nothing on the stove or in the basket, E and F leave the player in the view.
+    [Theory]
+    [InlineData("Stove")]
+    [InlineData("Fryer")]
+    public void TakingOrTurningFromAnEmptyStationDoesNothing(string station)
+    {
+        Play.Load(Play.Kitchen);
+        Play.Stand(station);
+        Play.Tap(KeyCode.Space);
+        System.IO.TextWriter console = Console.Out;
+        System.IO.StringWriter log = new System.IO.StringWriter();
+        Console.SetOut(log);
+        Play.Tap(KeyCode.F);
+        Play.Tap(KeyCode.E);
+        Console.SetOut(console);
+        Assert.DoesNotContain("Exception", log.ToString());
+        Assert.Null(Play.Find("Player"));
     }
 
     // The sink gives a plate; it takes two cooked items and no third.
