@@ -87,9 +87,9 @@ public class Interaction : MonoBehaviour
             {
                 if (Scoreboard.resetBowl == fruitSaladObjects[i]) {
                     fruitSalad[i].resetBowl();
-                    Debug.Log("Items are" + fruitSalad[i].getSomething());
+                    Debug.Log("Items are" + fruitSalad[i].getContents());
                     Scoreboard.resetBowl = null;
-                    FruitSaladCheck.setFruits((fruitSalad[i].getType() == "CookieBowl" ? "Cookie: \n" : "Fruit Salad: \n") + fruitSalad[i].getSomething());
+                    FruitSaladCheck.setFruits((fruitSalad[i].getType() == "CookieBowl" ? "Cookie: \n" : "Fruit Salad: \n") + fruitSalad[i].getContents());
                     break;
                 }
             }
@@ -133,12 +133,12 @@ public class Interaction : MonoBehaviour
                             if (fruitSalad[i].getType() == "FruitSalad")
                             {
                                 Debug.Log(currentObject.gameObject.name.Substring(currentObject.gameObject.name.Length));
-                                FruitSaladCheck.setFruits("Fruit Salad: \n" + fruitSalad[i].getSomething());
+                                FruitSaladCheck.setFruits("Fruit Salad: \n" + fruitSalad[i].getContents());
                                 break;
                             }
                             if (fruitSalad[i].getType() == "CookieBowl")
                             {
-                                FruitSaladCheck.setFruits("Cookie: \n" + fruitSalad[i].getSomething());
+                                FruitSaladCheck.setFruits("Cookie: \n" + fruitSalad[i].getContents());
                                 break;
 
                             }
@@ -200,7 +200,7 @@ public class Interaction : MonoBehaviour
                                 if (fruitSalad[i].storageObject.tag != "hasFood") {
                                     fruitSalad[i].storageObject.tag = "hasFood";
                                 }
-                                fruitSalad[i].addSomething(currentObject.name.Substring(0, currentObject.name.Length - 1));
+                                fruitSalad[i].addItem(currentObject.name.Substring(0, currentObject.name.Length - 1));
 
                                 Destroy(currentObject);
                             }
@@ -355,7 +355,7 @@ public class Interaction : MonoBehaviour
 
         public string getType() { return type; }
 
-        public void addSomething(string somethingName) {
+        public void addItem(string itemName) {
             string[] tempNames = new string[] { "" };
             int[] tempInts = new int[] { -1 };
             if (type == "FruitSalad")
@@ -372,14 +372,14 @@ public class Interaction : MonoBehaviour
 
             int count = 0;
             for (int i = 0; i < tempNames.Length; i++) {
-                count += getSomething(tempNames[i]);
+                count += getCount(tempNames[i]);
             }
             // A bowl holds at most 5 items in total; extra additions, and names not on the list,
             // are ignored.
             if (count < 5) {
                 for (int i = 0; i < tempNames.Length; i++)
                 {
-                    if (somethingName == tempNames[i])
+                    if (itemName == tempNames[i])
                     {
                         tempInts[i]++;
                     }
@@ -388,7 +388,7 @@ public class Interaction : MonoBehaviour
             
         }
 
-        public int getSomething(string somethingName) {
+        public int getCount(string itemName) {
             string[] tempNames = new string[] { "" };
             int[] tempInts = new int[] { -1 };
             if (type == "FruitSalad")
@@ -402,7 +402,7 @@ public class Interaction : MonoBehaviour
                 tempInts = cookies;
             }
             for (int i = 0; i < tempInts.Length; i++) {
-                if (somethingName == tempNames[i]) {
+                if (itemName == tempNames[i]) {
                     return tempInts[i];
                 }
             }
@@ -414,7 +414,7 @@ public class Interaction : MonoBehaviour
         /// Builds the same "Name: count" lines as Serve's order text, so a bowl and an order match
         /// only when every count is equal.
         /// </summary>
-        public string getSomething()
+        public string getContents()
         {
             string[] tempNames = new string[] { "" };
             int[] tempInts = new int[] { -1 };

@@ -111,10 +111,10 @@ public class OtherScenesTests
         Interaction.foodStorage bowl = new Interaction.foodStorage(new GameObject("MixingBowl"), "FruitSalad");
         for (int i = 0; i < 6; i++)
         {
-            bowl.addSomething("Pear");
+            bowl.addItem("Pear");
         }
-        bowl.addSomething("Potato");
-        Assert.Equal(5, bowl.getSomething("Pear"));
-        Assert.Equal(-1, bowl.getSomething("Potato"));
+        bowl.addItem("Potato");
+        Assert.Equal(5, bowl.getCount("Pear"));
+        Assert.Equal(-1, bowl.getCount("Potato"));
     }
 }
