@@ -3,7 +3,7 @@ using UnityEngine;
 public class MixingBowl : MonoBehaviour
 {
     /// <summary>
-    /// Set in the Inspector; unused by the shown scripts.
+    /// Set in the Inspector; not read by any script.
     /// </summary>
     public string type;
 

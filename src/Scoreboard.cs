@@ -17,7 +17,7 @@ public class Scoreboard
     // destroy an object
     public static bool destroyItem;
     /// <summary>
-    /// Not read by the shown scripts.
+    /// Not read by any script.
     /// </summary>
     public static bool canTakeItem;
     // number of points
