@@ -97,7 +97,6 @@ public class Serve : MonoBehaviour
                 Debug.Log("Mixing bowl served: " + FruitSaladCheck.getFruits());
                 Debug.Log("First order: " + orders[0, 1]);
 
-                string tempOrder = "";
                 for (int i = 0; i < 10; i++)
                 {
 
@@ -105,8 +104,7 @@ public class Serve : MonoBehaviour
                     // cleared by one bowl.
                     if (orders[i, 1] == FruitSaladCheck.getFruits())
                     {
-                        tempOrder = orders[i, 1];
-                        removeOrder(tempOrder);
+                        removeOrder(orders[i, 1]);
                         other.gameObject.tag = "Untagged";
                         // The next order has moved into this slot; check it again.
                         i--;
